@@ -89,10 +89,9 @@ public class DragMaf : MonoBehaviour {
 			
 			trail.transform.position = gesturePos;
 
-            // The length is stored just before it is compared, so dragLength always comes out 0.
-            lastDragLength = gesture.swipeLength;
-
             dragLength = Mathf.Abs(lastDragLength - gesture.swipeLength);
+
+            lastDragLength = gesture.swipeLength;
 
             dragDirection = gesture.swipe.ToString();
 

@@ -107,7 +107,7 @@ public class DragTail : MonoBehaviour
 
             dragSpeed = (gesture.swipeLength / gesture.actionTime);
 
-            // Null on release also lets the up-arrow key accelerate again in SkateTest.
+            // Null on release also lets the board push again in SkateTest.
             dragDirection = null;
         }
 

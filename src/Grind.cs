@@ -26,6 +26,7 @@ public class Grind : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
+        stuntText = GameObject.Find("StuntMaf").GetComponent<UnityEngine.UI.Text>();
     }
 
     void Start()

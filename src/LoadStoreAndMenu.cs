@@ -13,7 +13,7 @@ public class LoadStoreAndMenu : MonoBehaviour {
 
     public void LoadMainMenu()
     {
-        // Reloads whichever level was last stored, which is "Store" after LoadStore.
+        XPSettings.CurrentLevelToLoad = "MenuChooseBike";
         Application.LoadLevel(XPSettings.CurrentLevelToLoad);
     }
 

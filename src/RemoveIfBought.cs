@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Always removed in the bought version; with removeIfNotBought set it is also removed otherwise,
-/// so it disappears in both cases.
+/// Removed in the bought version; with removeIfNotBought set it is removed in the free version
+/// instead.
 /// </summary>
 public class RemoveIfBought : MonoBehaviour {
 
@@ -10,7 +10,7 @@ public class RemoveIfBought : MonoBehaviour {
 
     private void Awake()
     {
-        if (XPSettings.isBoughtVersion)
+        if (XPSettings.isBoughtVersion && !removeIfNotBought)
         {
             Destroy(gameObject);
         }

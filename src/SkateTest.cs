@@ -108,9 +108,7 @@ public class SkateTest : MonoBehaviour
                 rigid.AddRelativeTorque(torque);
             }
 
-            // This test is true for almost any x value, including the zeroed drag, so the forward
-            // torque and the event fire every airborne step; with dragSpeed at 0 the torque is 0.
-            if (DragMaf.drag.x < 100)
+            if (DragMaf.drag.x < 0)
             {
                 OnPopShove();
                 torque = Vector3.forward * DragMaf.dragSpeed * 0.1f;
@@ -126,9 +124,9 @@ public class SkateTest : MonoBehaviour
         }
         else
         {
-            // && binds tighter than ||, so only the up arrow is blocked by an active tail drag.
-            if (  TouchStart.touch == true ||
-                Input.GetKey(KeyCode.W) ||  Input.GetKey(KeyCode.UpArrow) && DragTail.dragDirection == null)
+            // An active tail drag blocks every push.
+            if ((  TouchStart.touch == true ||
+                Input.GetKey(KeyCode.W) ||  Input.GetKey(KeyCode.UpArrow)) && DragTail.dragDirection == null)
                 accel = 1;
 
 
