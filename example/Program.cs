@@ -36,6 +36,7 @@ static string Run(string[] w)
     {
         case "button":
             target.SendMessage(w[2]);
+            Host.Run(Host.step);
             break;
         case "press":
             var key = Enum.Parse<KeyCode>(w[1]);
