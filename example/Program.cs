@@ -18,7 +18,7 @@ while (!Host.quitting && (line = Console.ReadLine()) != null)
     {
         Console.WriteLine(Run(words) ?? Status());
     }
-    catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+    catch (Exception e)
     {
         Console.WriteLine("cannot run '" + line + "': " + e.Message);
     }
@@ -28,14 +28,12 @@ while (!Host.quitting && (line = Console.ReadLine()) != null)
 static string Run(string[] w)
 {
     float Seconds(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
-    GameObject target = w.Length > 1 ? GameObject.Find(w[1]) : null;
-    if (w.Length > 1 && target == null && w[0] != "press" && w[0] != "touch" && w[0] != "wait")
-        return "no such object: " + w[1];
+    GameObject Target() => GameObject.Find(w[1]) ?? throw new ArgumentException("no such object: " + w[1]);
     var board = GameObject.Find("F1");
     switch (w[0])
     {
         case "button":
-            target.SendMessage(w[2]);
+            Target().SendMessage(w[2]);
             Host.Run(Host.step);
             break;
         case "press":
@@ -51,15 +49,15 @@ static string Run(string[] w)
             area.SendMessage("OnMouseUp");
             break;
         case "swipe":
-            EasyTouch.Drag(target, new Vector2(Seconds(2), Seconds(3)), Seconds(4));
+            EasyTouch.Drag(Target(), new Vector2(Seconds(2), Seconds(3)), Seconds(4));
             Host.Run(Seconds(4));
             break;
         case "hit":
-            target.SendMessage("OnTriggerEnter", GameObject.Find("NoseTrigger").GetComponent<Collider>());
+            Target().SendMessage("OnTriggerEnter", GameObject.Find("NoseTrigger").GetComponent<Collider>());
             break;
         case "rest":
             var nose = GameObject.Find("NoseTrigger").GetComponent<Collider>();
-            Host.Rest(board, new Collision { gameObject = target, contacts = new[] { new ContactPoint { thisCollider = nose } } }, Seconds(2));
+            Host.Rest(board, new Collision { gameObject = Target(), contacts = new[] { new ContactPoint { thisCollider = nose } } }, Seconds(2));
             break;
         case "wait":
             Host.Run(Seconds(1));
