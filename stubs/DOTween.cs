@@ -20,7 +20,7 @@ namespace DG.Tweening
         {
             for (float done = 0; done < duration; done += Time.deltaTime)
             {
-                float part = Mathf.Min(Time.deltaTime, duration - done);
+                float part = System.Math.Min(Time.deltaTime, duration - done);
                 target.localRotation = target.localRotation * Quaternion.Euler(by * (part / duration));
                 yield return null;
             }

@@ -24,7 +24,7 @@ public class EasyTouch
         {
             yield return null;
             gesture.actionTime += Time.unscaledDeltaTime;
-            gesture.swipeVector = by * Mathf.Min(1, gesture.actionTime / seconds);
+            gesture.swipeVector = by * System.Math.Min(1, gesture.actionTime / seconds);
             On_Drag?.Invoke(gesture);
         }
         On_DragEnd?.Invoke(gesture);

@@ -91,7 +91,6 @@ namespace UnityEngine
         public const float Deg2Rad = (float)(System.Math.PI / 180);
         public const float Rad2Deg = 1 / Deg2Rad;
         public static float Abs(float f) => System.Math.Abs(f);
-        public static float Min(float a, float b) => System.Math.Min(a, b);
         public static float Clamp(float value, float min, float max) => System.Math.Clamp(value, min, max);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
     }

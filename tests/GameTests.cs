@@ -86,7 +86,9 @@ public class GameTests
     [Fact]
     public void PauseAndResume()
     {
-        Start();
+        Button("GameManager", "UnPauseGame");
+        Host.Run(0.2f);
+        Assert.True(GameManager.hasGameStarted);
         Button("GameManager", "PauseGame");
         Assert.True(UIManager.Instance.pause.activeSelf && Time.timeScale < 0.001f);
         Button("GameManager", "UnPauseGame");
@@ -108,6 +110,7 @@ public class GameTests
         Assert.True(UIManager.Instance.gameOver.activeSelf);
         Assert.True(XPBannerAds.Instance.bannerShown);
         Assert.Equal(1, XPBannerAds.Instance.interstitialsShown);
+        Assert.Equal("Score : 0", UIManager.Instance.score.text);
     }
 
     [Fact]
