@@ -29,7 +29,7 @@ static string Run(string[] w)
 {
     float Seconds(int i) => float.Parse(w[i], CultureInfo.InvariantCulture);
     GameObject Target() => GameObject.Find(w[1]) ?? throw new ArgumentException("no such object: " + w[1]);
-    var board = GameObject.Find("F1");
+    Collider Nose() => GameObject.Find("NoseTrigger").GetComponent<Collider>();
     switch (w[0])
     {
         case "button":
@@ -53,11 +53,10 @@ static string Run(string[] w)
             Host.Run(Seconds(4));
             break;
         case "hit":
-            Target().SendMessage("OnTriggerEnter", GameObject.Find("NoseTrigger").GetComponent<Collider>());
+            Target().SendMessage("OnTriggerEnter", Nose());
             break;
         case "rest":
-            var nose = GameObject.Find("NoseTrigger").GetComponent<Collider>();
-            Host.Rest(board, new Collision { gameObject = Target(), contacts = new[] { new ContactPoint { thisCollider = nose } } }, Seconds(2));
+            Host.Rest(GameObject.Find("F1"), new Collision { gameObject = Target(), contacts = new[] { new ContactPoint { thisCollider = Nose() } } }, Seconds(2));
             break;
         case "wait":
             Host.Run(Seconds(1));

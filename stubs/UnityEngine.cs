@@ -26,8 +26,7 @@ namespace UnityEngine
             copy.name += "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            foreach (var mb in copy.GetComponentsInChildren<MonoBehaviour>())
-                if (mb.gameObject.activeInHierarchy) Host.Enable(mb);
+            Host.EnableActive(copy.GetComponentsInChildren<MonoBehaviour>());
             return copy as T;
         }
     }
@@ -78,9 +77,7 @@ namespace UnityEngine
                     Host.Call(mb, "OnDisable");
                 }
             activeSelf = on;
-            if (on && !Host.loading)
-                foreach (var mb in GetComponentsInChildren<MonoBehaviour>())
-                    if (mb.gameObject.activeInHierarchy) Host.Enable(mb);
+            if (on && !Host.loading) Host.EnableActive(GetComponentsInChildren<MonoBehaviour>());
         }
 
         /// <summary>Calls the method on every script of this object that has it.</summary>
@@ -213,7 +210,13 @@ namespace UnityEngine
             loading = true;
             try { build(); }
             finally { loading = false; }
-            foreach (var mb in scripts.ToList())
+            EnableActive(scripts.ToList());
+        }
+
+        /// <summary>Wakes and enables those of the scripts whose objects are active.</summary>
+        internal static void EnableActive(IEnumerable<MonoBehaviour> all)
+        {
+            foreach (var mb in all)
                 if (mb.gameObject.activeInHierarchy) Enable(mb);
         }
 

@@ -48,12 +48,16 @@ public class GameTests
         Host.Release(key);
     }
 
-    static void Hit(string obj) => GameObject.Find(obj).SendMessage("OnTriggerEnter", GameObject.Find("NoseTrigger").GetComponent<Collider>());
+    static Collider Nose() => GameObject.Find("NoseTrigger").GetComponent<Collider>();
+
+    static string Text(string name) => GameObject.Find(name).GetComponent<UnityEngine.UI.Text>().text;
+
+    static void Hit(string obj) => GameObject.Find(obj).SendMessage("OnTriggerEnter", Nose());
 
     void Rest(string obj, float seconds) => Host.Rest(board, new Collision
     {
         gameObject = GameObject.Find(obj),
-        contacts = new[] { new ContactPoint { thisCollider = GameObject.Find("NoseTrigger").GetComponent<Collider>() } }
+        contacts = new[] { new ContactPoint { thisCollider = Nose() } }
     }, seconds);
 
     static string Printed(Action action)
@@ -103,7 +107,7 @@ public class GameTests
         {
             Load();
             Start();
-            Assert.Equal("Time : 6", GameObject.Find("Time").GetComponent<UnityEngine.UI.Text>().text);
+            Assert.Equal("Time : 6", Text("Time"));
             Host.Run(7.5f);
         }
         finally { Debug.isDebugBuild = false; }
@@ -120,7 +124,7 @@ public class GameTests
         Button("GameManager", "ReloadGame");
         Start();
         Host.Run(62);
-        Assert.Equal("", GameObject.Find("Time").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("", Text("Time"));
         Assert.False(UIManager.Instance.gameOver.activeSelf);
     }
 
@@ -350,7 +354,7 @@ public class GameTests
         Hit("Rock");
         Hit("Rock");
         Assert.Equal(30, score);
-        Assert.Equal("ROCK + 30", GameObject.Find("StuntMaf").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("ROCK + 30", Text("StuntMaf"));
         Host.Run(7);
         Hit("Rock");
         Assert.Equal(60, score);
@@ -362,7 +366,7 @@ public class GameTests
         Start();
         Hit("Rail");
         Assert.True(body.isKinematic);
-        Assert.Equal("Grind", GameObject.Find("StuntMaf").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Grind", Text("StuntMaf"));
         Host.Run(1.5f);
         Assert.False(body.isKinematic);
     }
