@@ -24,7 +24,7 @@ public class AnimateBoardLean : MonoBehaviour
         // Full steer of 1 or -1 gives 7 degrees of roll, with the sign flipped against the steer
         // direction.
         float angle = vp.steerInput * tiltAngle;
-        Quaternion a = Quaternion.Euler(t.localRotation.x, t.localRotation.y, angle);
+        Quaternion a = Quaternion.Euler(t.localRotation.eulerAngles.x, t.localRotation.eulerAngles.y, angle);
         // Eases toward the target by a fraction of the gap each frame, at a rate of ten times the
         // frame time.
         transform.localRotation = Quaternion.Slerp(t.localRotation, a, Time.deltaTime * 10f);

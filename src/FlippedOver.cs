@@ -18,7 +18,7 @@ public class FlippedOver : MonoBehaviour {
                 {
                     // LocalAxisAdd adds the 180 degrees on top of the current roll instead of
                     // setting an absolute angle.
-                    transform.DOLocalRotate(new Vector3(transform.rotation.x, transform.rotation.y, 180), .5f, RotateMode.LocalAxisAdd);
+                    transform.DOLocalRotate(new Vector3(0, 0, 180), .5f, RotateMode.LocalAxisAdd);
                 }
             }
         }

@@ -72,9 +72,8 @@ public class Nose : MonoBehaviour
 
 
         stunter.score += 30;
-        // The y and z values come from quaternion parts, not angles, and the 30 degree pitch is
-        // added on top of the current rotation.
-        Vector3 rot = new Vector3(30, r.transform.rotation.y, r.transform.rotation.y);
+        // The 30 degree pitch is added on top of the current rotation.
+        Vector3 rot = new Vector3(30, 0, 0);
         r.DORotate(rot, 2, RotateMode.LocalAxisAdd);
         yield return new WaitForSeconds(1.35f);
 

@@ -227,7 +227,7 @@ public class SkateTest : MonoBehaviour
         isRotating = true;
         rigid.AddRelativeForce(Vector3.back * 70);
         yield return new WaitForSeconds(.3f);
-        transform.rotation *= Quaternion.AngleAxis(180.0f, transform.up);
+        transform.rotation *= Quaternion.AngleAxis(180.0f, Vector3.up);
 
         yield return new WaitForSeconds(2f);
 
