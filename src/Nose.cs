@@ -73,8 +73,7 @@ public class Nose : MonoBehaviour
 
         stunter.score += 30;
         // The 30 degree pitch is added on top of the current rotation.
-        Vector3 rot = new Vector3(30, 0, 0);
-        r.DORotate(rot, 2, RotateMode.LocalAxisAdd);
+        r.DORotate(new Vector3(30, 0, 0), 2, RotateMode.LocalAxisAdd);
         yield return new WaitForSeconds(1.35f);
 
         stuntText.text = string.Empty;
