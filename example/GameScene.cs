@@ -5,7 +5,7 @@ using UnityStandardAssets.Cameras;
 
 /// <summary>
 /// What the engine does when it loads the game scene, and no more: it creates the objects that
-/// the scripts find or that the jobs need, with their components and the public fields that the
+/// the scripts find or that play needs, with their components and the public fields that the
 /// scene sets.
 /// </summary>
 public static class GameScene

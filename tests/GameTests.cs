@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs, driven through the example's game scene with the host's calls, as its commands do.
+/// What the game does, driven through the example's game scene with the host's calls, as its commands do.
 /// </summary>
 public class GameTests
 {
